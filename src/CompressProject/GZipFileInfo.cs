@@ -1,0 +1,7 @@
+namespace CompressProject
+{
+    public class GZipFileInfo
+    {
+
+    }
+}

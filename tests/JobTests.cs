@@ -6,8 +6,7 @@ using hangNamespace;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
-// Runs the built update.exe under Mono in a fresh application folder, as a user does,
-// against the stand-in update server, which serves build 2.0 of the stand-in application.
+// Runs update.exe under Mono in a fresh folder; the stand-in server serves build 2.0
 public class JobTests : IDisposable
 {
     static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory + "/";
@@ -34,10 +33,11 @@ public class JobTests : IDisposable
     {
         if (!updater.HasExited) updater.Kill();
         server.Kill();
-        Directory.Delete(dir, true);
+        try { Directory.Delete(dir, true); }
+        catch (IOException) { } // the application may still be writing
     }
 
-    // Starts update.exe with build 1.0, 2.0 or no build of the application beside it
+    // build: 1.0, 2.0 or null for none
     void StartUpdater(string build)
     {
         if (build != null) File.Copy(Bin + "demo" + build + "/demo.exe", app + "/demo.exe");

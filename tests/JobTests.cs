@@ -37,17 +37,15 @@ public class JobTests : IDisposable
         catch (IOException) { } // the application may still be writing
     }
 
-    // build: 1.0, 2.0 or null for none
     void StartUpdater(string build)
     {
         if (build != null) File.Copy(Bin + "demo" + build + "/demo.exe", app + "/demo.exe");
-        ProcessStartInfo start = new ProcessStartInfo("mono", "update.exe") { WorkingDirectory = app, UseShellExecute = false };
+        ProcessStartInfo start = new ProcessStartInfo("mono", "update.exe") { WorkingDirectory = app, UseShellExecute = false, RedirectStandardOutput = true };
         start.EnvironmentVariables["MONO_IOMAP"] = "all";
         start.EnvironmentVariables["http_proxy"] = "http://127.0.0.1:" + server.StandardOutput.ReadLine();
         updater = Process.Start(start);
     }
 
-    // The application's record of its first start
     string FirstStart()
     {
         string starts = app + "/starts.txt";
@@ -94,5 +92,13 @@ public class JobTests : IDisposable
         StartUpdater(null);
         Assert.Equal("2.0.0.0 -hangsoftware", FirstStart());
         Assert.Equal("n", hang.IniReadValue("demo", "newVer", ini));
+    }
+
+    [Fact]
+    public void StartsNoApplicationThatTheServersZipLacks()
+    {
+        new FastZip { Password = "ZIP_PASSWORD_PLACEHOLDER" }.CreateZip(servedZip, Bin + "demo2.0", false, @"\.pdb$");
+        StartUpdater(null);
+        Assert.DoesNotContain("Win32Exception", updater.StandardOutput.ReadToEnd());
     }
 }

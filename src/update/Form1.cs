@@ -104,6 +104,7 @@ namespace update
                 }
 
                 Application.Exit();
+                if (!File.Exists(exeFileFullPath)) return;
             }
 
             Thread.Sleep(20);

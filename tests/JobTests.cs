@@ -6,7 +6,7 @@ using hangNamespace;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
-// Runs update.exe under Mono in a fresh folder; the stand-in server serves build 2.0
+// Runs update.exe under Mono in a new folder; the stand-in server serves build 2.0
 public class JobTests : IDisposable
 {
     static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory + "/";
